@@ -1,0 +1,4 @@
+static class Constants
+{
+    public const float fireTime = 1.5f;
+}
