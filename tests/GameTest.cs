@@ -1,4 +1,5 @@
-// Test base: each test starts from a clean engine and reads what the game printed.
+// Test base: each test starts from a clean engine with the example's prefabs and scenes, and reads
+// what the game printed.
 using System;
 using System.IO;
 using UnityEngine;
@@ -13,6 +14,7 @@ public abstract class GameTest
     protected GameTest()
     {
         Engine.Reset();
+        Scenes.Register();
         Console.SetOut(Output);
     }
 }
