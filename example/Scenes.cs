@@ -140,7 +140,7 @@ public static class Scenes
         var camera = new GameObject("Main Camera");
         camera.transform.position = new Vector3(0, 3, -20);
         camera.AddComponent<Camera>();
-        camera.AddComponent<FollowCamera>();
+        camera.AddComponent<FollowCamera>().Damping = 5;
         return camera;
     }
 

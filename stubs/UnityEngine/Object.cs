@@ -189,6 +189,11 @@ namespace UnityEngine
             return gameObject.GetComponents<T>();
         }
 
+        public T GetComponentInChildren<T>()
+        {
+            return gameObject.GetComponentInChildren<T>();
+        }
+
         internal Component Copy()
         {
             var c = (Component)MemberwiseClone();
