@@ -9,15 +9,22 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
-    readonly StringWriter output = new StringWriter();
+    readonly StringWriter output = new StringWriter(), errors = new StringWriter();
 
     protected GameTest()
     {
         Engine.Reset();
         Scenes.Register();
         Console.SetOut(output);
+        Console.SetError(errors);
+    }
+
+    // No script may have thrown or logged an error.
+    public void Dispose()
+    {
+        Assert.Equal("", errors.ToString());
     }
 
     protected static void Load(string scene)
