@@ -224,8 +224,8 @@ namespace UnityEngine
             }
         }
 
-        public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
+        internal Transform root { get { return _parent == null ? this : _parent.root; } }
+        internal Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
 
         public Vector3 position
         {
@@ -255,7 +255,7 @@ namespace UnityEngine
             return children[index];
         }
 
-        public bool IsChildOf(Transform other)
+        internal bool IsChildOf(Transform other)
         {
             return this == other || _parent != null && _parent.IsChildOf(other);
         }
