@@ -100,7 +100,7 @@ namespace UnityEngine
     {
         public float x, y, z, w;
 
-        public Vector4(float x, float y, float z, float w)
+        internal Vector4(float x, float y, float z, float w)
         {
             this.x = x;
             this.y = y;
@@ -121,7 +121,7 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+        internal static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
         // Unity's order: about z, then x, then y.
         public static Quaternion Euler(float x, float y, float z)

@@ -47,7 +47,7 @@ namespace UnityEngine
     {
         public Vector3 center;
         public float height = 2f;
-        public float radius = 0.5f;
+        internal float radius = 0.5f;
         public bool isGrounded { get; private set; }
 
         internal override Vector3 Center { get { return center; } }
