@@ -16,12 +16,12 @@ public class PersistentGameMgr : MonoBehaviour {
         {
             Instance = this;
             DontDestroyOnLoad(this.gameObject);
-            DontDestroyOnLoad(gameMusic);
-            DontDestroyOnLoad(menuMusic);
 
             AudioSource[] sources = GetComponents<AudioSource>();
             gameMusic = sources[0];
             menuMusic = sources[1];
+            DontDestroyOnLoad(gameMusic);
+            DontDestroyOnLoad(menuMusic);
         }
         else
         {

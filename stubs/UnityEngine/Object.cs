@@ -46,13 +46,15 @@ namespace UnityEngine
             Destroy(obj, t);
         }
 
+        // Like the engine, a null target throws.
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target is Component c ? c.gameObject : target as GameObject;
-            if (go != null)
+            if (target == null)
             {
-                go.transform.root.gameObject.kept = true;
+                throw new ArgumentNullException(nameof(target));
             }
+            GameObject go = target is Component c ? c.gameObject : (GameObject)target;
+            go.transform.root.gameObject.kept = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object
