@@ -44,7 +44,7 @@ public class Player : MonoBehaviour
     Vector3 _playerPullDirection = new Vector3();
     Vector3 _moveDirection = new Vector3();
     bool _Right = true;
-    float _timeSinceFire = 1.5f;
+    float _timeSinceFire = Constants.fireTime;
 
     bool _firstRotationSinceGrab = true;
     Vector3 _firstRotation = new Vector3();
