@@ -317,8 +317,7 @@ public class Player : MonoBehaviour
 
     void LateUpdate()
     {
-        Vector3 screenPos = transform.position;
-        screenPos = _camera.WorldToScreenPoint(screenPos);
+        Vector3 screenPos = _camera.WorldToScreenPoint(transform.position);
 
         Vector3 maus = new Vector3(
             Input.mousePosition.x,
